@@ -35,7 +35,7 @@ namespace SYROFEN.Components
 
 		public override void Init(int screenWidth, int screenHeight, int frameRate)
 		{
-			Bitmap fakeBmp = new Bitmap(Directory.GetCurrentDirectory() + "\\data\\fakeImg.bmp");
+			Bitmap fakeBmp = new Bitmap(Path.Combine(Directory.GetCurrentDirectory(), "data", "fakeImg.bmp"));
 			camVideoInfo.Height = fakeBmp.Height;
 			camVideoInfo.VideoPixelFormat = fakeBmp.PixelFormat;
 			camVideoInfo.Width = fakeBmp.Width;

@@ -1,0 +1,4 @@
+namespace SYROFEN.Components.Coordinator
+{
+    public delegate void CameraUpdateHandler(byte[] buffer);
+}
