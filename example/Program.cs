@@ -18,7 +18,7 @@ namespace Example
 			byte[] frame = null;
 			cam.CameraUpdateEvent += buffer =>
 			{
-				frames++;
+				Interlocked.Increment(ref frames);
 				frame = frame ?? buffer;
 			};
 			cam.StartCapture();
