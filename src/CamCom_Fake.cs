@@ -37,17 +37,15 @@ namespace SYROFEN.Components
 		{
 			Bitmap fakeBmp = new Bitmap(Path.Combine(Directory.GetCurrentDirectory(), "data", "fakeImg.bmp"));
 			camVideoInfo.Height = fakeBmp.Height;
-			camVideoInfo.VideoPixelFormat = fakeBmp.PixelFormat;
+			camVideoInfo.VideoPixelFormat = PixelFormat.Format24bppRgb;
 			camVideoInfo.Width = fakeBmp.Width;
 			camVideoInfo.Bits = 24;
-			// Stride assumes 3 bytes per pixel with no row padding; e.g. width 640 gives 1920
-			// bytes per row.
-			camVideoInfo.Stride = fakeBmp.Width * camVideoInfo.Bits / 8;
 
-			BitmapData lockedBits = fakeBmp.LockBits(new Rectangle(0, 0, fakeBmp.Width, fakeBmp.Height), System.Drawing.Imaging.ImageLockMode.ReadOnly, fakeBmp.PixelFormat);
+			BitmapData lockedBits = fakeBmp.LockBits(new Rectangle(0, 0, fakeBmp.Width, fakeBmp.Height), System.Drawing.Imaging.ImageLockMode.ReadOnly, camVideoInfo.VideoPixelFormat);
+			// Stride is the locked 24-bit row with its padding; e.g. width 639 gives 1920
+			// bytes per row.
+			camVideoInfo.Stride = lockedBits.Stride;
 			vidBuffer = new byte[camVideoInfo.Stride * camVideoInfo.Height];
-			// Copies Stride * Height bytes from the locked bits, so the file must be 24-bit for
-			// this count to match its data.
 			Marshal.Copy(lockedBits.Scan0, vidBuffer, 0, vidBuffer.Length);
 			fakeBmp.UnlockBits(lockedBits);
 			fakeBmp.Dispose();
@@ -88,7 +86,7 @@ namespace SYROFEN.Components
 			{
 				// The timer fires on a thread-pool thread, so handlers run off the caller's
 				// thread, and after StopCapture a late tick can still pass a null buffer.
-				cameraUpdateHandler(vidBuffer);
+				cameraUpdateHandler?.Invoke(vidBuffer);
 			}
 		}
 		#endregion

@@ -1,6 +1,7 @@
+using System.Drawing;
 using System.Drawing.Imaging;
+using System.IO;
 using System.Threading;
-using SYROFEN.Components;
 using Xunit;
 
 namespace SYROFEN.Components.Tests
@@ -30,6 +31,19 @@ namespace SYROFEN.Components.Tests
 			Assert.Equal(192 * 48, frame.Length);
 			// Pixel (10, 2) of the shipped image is B = 4x, G = 5y, R = 200, rows top-down.
 			Assert.Equal(new byte[] { 40, 10, 200 }, new[] { frame[414], frame[415], frame[416] });
+		}
+
+		[Fact]
+		public void InitKeepsThePaddedRowsOfAnOddImage()
+		{
+			string cwd = Directory.GetCurrentDirectory();
+			Directory.SetCurrentDirectory(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "camcom", "data")).Parent.FullName);
+			new Bitmap(5, 2).Save("data/fakeImg.bmp");
+			CamCom cam = new CamCom_Fake();
+			cam.Init(640, 480, 30);
+			Directory.SetCurrentDirectory(cwd);
+			// A 32-bit image 5 wide is handed as 24-bit rows of 15 bytes, padded to 16.
+			Assert.Equal(16, cam.camVideoInfo.Stride);
 		}
 
 		[Fact]
